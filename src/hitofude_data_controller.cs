@@ -157,7 +157,7 @@ public class hitofude_data_controller : MonoBehaviour {
 
 	/* 答えの順に点を押す */
 	public void trace_answer() {
-		foreach (int point_no in answer) {
+		foreach (int point_no in answer.ToArray()) {
 			point_clicked(points[point_no]);
 		}
 	}

@@ -7,23 +7,13 @@ public class puzzle_tests {
 	hitofude_settings settings;
 
 	public puzzle_tests() {
-		Host.reset();
 		PlayerPrefs.use_file(null);
 		Screen.width = 640;
 		Screen.height = 1136;
-		GameObject o = new GameObject("data");
-		settings = o.AddComponent<hitofude_settings>();
-		settings.point_collider_diameter = 60;
-		settings.line_width = 6;
-		settings.base_color = new Color(0, 0, 0);
-		settings.red = new Color(1, 0, 0);
-		data = o.AddComponent<hitofude_data_controller>();
-		data.settings = settings;
-		data.ui = o.AddComponent<UI_controller>();
-		data.SE = new GameObject("SE").AddComponent<SE_controller>();
-		data.SE.gameObject.AddComponent<AudioSource>();
-		data.SE.dot = new AudioClip { name = "dot" };
-		data.board = new GameObject("board").transform;
+		scene game = scene.build();
+		game.run(0.1f);
+		data = game.data;
+		settings = game.settings;
 		data.load_level(0);
 	}
 
@@ -43,11 +33,11 @@ public class puzzle_tests {
 		Assert.Equal(-200f, data.points[1].transform.localPosition.x);
 		Assert.Equal(-150f, data.points[1].transform.localPosition.y);
 		Assert.Same(data.board, data.points[1].transform.parent);
-		Assert.Equal(60f, data.points[1].GetComponent<BoxCollider>().size.x);
+		Assert.Equal(settings.point_collider_diameter, data.points[1].GetComponent<BoxCollider>().size.x);
 		// line 0 joins points 0 (0, 200) and 1
 		Assert.Equal(-100f, data.lines[0].transform.localPosition.x);
 		Assert.Equal(25f, data.lines[0].transform.localPosition.y);
-		Assert.Equal(6f, data.lines[0].transform.localScale.y);
+		Assert.Equal(settings.line_width, data.lines[0].transform.localScale.y);
 		Assert.Same(data.points[1], data.point_at(new Vector2(-180, -140)));
 		Assert.Null(data.point_at(new Vector2(0, 0)));
 
