@@ -87,7 +87,7 @@ public static class Program {
 		if (screen != game.play) return;
 		hitofude_data_controller data = game.data;
 		foreach (GameObject point in data.points) {
-			Console.WriteLine("  point " + point.name.Substring(6) + " at " + (Vector2)point.transform.localPosition);
+			Console.WriteLine("  point " + point.name.Substring(6) + " at " + (Vector2)point.transform.localPosition + ", on screen " + (Vector2)Camera.main.WorldToScreenPoint(point.transform.position));
 		}
 		for (int i = 0; i < data.lines.Count; i++) {
 			Console.WriteLine("  line " + data.answer[i] + "-" + data.answer[i + 1] + (data.traced_lines.Contains(i) ? " traced" : ""));
