@@ -25,7 +25,7 @@ namespace GoogleMobileAds.Api {
 		public void DestroyBannerView() { HideBannerView(); }
 	}
 
-	// Closing is left to nobody: the stand-in raises AdClosed right after showing, as a player closing it would.
+	// Nobody closes it here: the stand-in raises AdClosed right after showing, as a player closing it would.
 	public class InterstitialAd : GoogleMobileAds.Common.IGoogleMobileAdsInterstitialClient, GoogleMobileAds.Common.IAdListener {
 		bool loaded;
 		public event EventHandler<EventArgs> AdClosed;
