@@ -33,6 +33,7 @@ public class UI_controller : MonoBehaviour {
 	public int dan;
 	public int dan_stage;
 	public int clear_count;
+	public bool is_next_stage;	//指が離れたら次のステージ
 
 	button_controller pressed_button;	//波紋の後に処理するボタン
 	float pressed_time;
@@ -46,6 +47,10 @@ public class UI_controller : MonoBehaviour {
 			button_controller button = pressed_button;
 			pressed_button = null;
 			button_action(button);
+		}
+		//クリアした指が新しい盤面に触れないように、離れてから次のステージを読む
+		if (is_next_stage && time_count.is_counting && !Input.GetMouseButton(0) && !Input.GetMouseButtonUp(0) && Input.touchCount == 0) {
+			play_level(hitofude_data.settings.dan_to_level(dan));
 		}
 	}
 
@@ -222,6 +227,7 @@ public class UI_controller : MonoBehaviour {
 	}
 
 	void play_level(int input_level) {
+		is_next_stage = false;
 		hitofude_data.load_level(input_level);
 		window_result.hide_result();
 		answer_point.animation_end();
@@ -242,7 +248,7 @@ public class UI_controller : MonoBehaviour {
 		if (is_dan) {
 			if (dan_stage + 1 < settings.max_dan_stage) {
 				dan_stage++;
-				play_level(settings.dan_to_level(dan));
+				is_next_stage = true;
 				return;
 			}
 			time_count.stop_count();

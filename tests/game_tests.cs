@@ -221,8 +221,9 @@ public class game_tests {
 		Assert.Equal("初段", game.list[0].uilabel.text);
 		Assert.Equal(button_select_level_controller.level_state.Locked, game.list[1].state);
 		Assert.False(game.list[3].background.activeSelf);
+		// Every stage is the square: the finger that clears one lifts on a point of the next.
+		game.settings.dan_range_min[0] = game.settings.dan_range_max[0] = 1;
 		Assert.True(game.click("list_1"));
-		Assert.Equal("1/5", game.ui.label_stage.text);
 		Assert.Equal("初段", game.ui.label_level.text);
 		Assert.Equal("04:59", game.ui.time_count.GetComponent<UILabel>().text);
 
@@ -231,12 +232,11 @@ public class game_tests {
 		Assert.Equal("04:59", game.ui.time_count.GetComponent<UILabel>().text);
 		Assert.True(game.click("button_hint_no"));
 
-		game.data.trace_answer();
-		for (int stage = 2; stage <= 5; stage++) {
+		for (int stage = 1; stage <= 5; stage++) {
 			Assert.Equal(stage + "/5", game.ui.label_stage.text);
-			Assert.InRange(game.data.level, 0, 2);
+			Assert.Empty(game.data.stroke);
 			said();
-			game.data.trace_answer();
+			trace_answer();
 		}
 		Assert.False(game.ui.time_count.is_counting);
 		Assert.Equal(2, PlayerPrefs.GetInt("dan_0"));
