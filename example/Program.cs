@@ -54,13 +54,13 @@ public static class Program {
 		}
 		if (game == null) return false;
 		switch (w[0]) {
-		case "click": return game.click(w[1]);
+		case "click": return game.click(w[1], w.Length > 2 ? number(w[2]) : 0);
 		case "touch": game.touch(number(w[1]), number(w[2])); return true;
 		case "move": game.move(number(w[1]), number(w[2])); return true;
 		case "release": game.release(); return true;
 		case "pinch": game.pinch(number(w[1]), number(w[2]), number(w[3]), number(w[4])); return true;
 		case "wheel": game.wheel(number(w[1])); return true;
-		case "drag": return game.drag(w[1], number(w[2]));
+		case "drag": return game.drag(w[1], number(w[2]), number(w[3]));
 		case "send": return game.send(w[1], w[2]);
 		}
 		return false;
@@ -84,6 +84,8 @@ public static class Program {
 			}
 			Console.WriteLine("  list (scrolled " + game.list[0].transform.parent.localPosition.y + "):" + shown);
 		}
+		Transform ripple = game.ui.ripple.transform;
+		if (game.ui.ripple.texture.mainTexture != null) Console.WriteLine("  ripple at " + (Vector2)ripple.localPosition + ", diameter " + ripple.localScale.x);
 		if (screen != game.play) return;
 		hitofude_data_controller data = game.data;
 		foreach (GameObject point in data.points) {
@@ -94,6 +96,8 @@ public static class Program {
 		}
 		Console.WriteLine("  stroke: " + (data.stroke.Count == 0 ? "not started" : "at point " + data.current_point()) + (data.is_playing ? "" : ", board closed"));
 		Console.WriteLine("  board scale " + game.touch_panel.touch_scale.localScale.x.ToString("0.00") + ", offset " + (Vector2)game.touch_panel.touch_position.localPosition);
+		Camera camera = game.viewport.GetComponent<Camera>();
+		Console.WriteLine("  viewport camera rect (" + camera.rect.x.ToString("0.000") + ", " + camera.rect.y.ToString("0.000") + ", " + camera.rect.width.ToString("0.000") + ", " + camera.rect.height.ToString("0.000") + "), orthographic size " + camera.orthographicSize.ToString("0.000"));
 		if (game.ui.answer_point.point_anim.activeSelf) Console.WriteLine("  hint: the stroke starts at " + (Vector2)game.ui.answer_point.position.localPosition);
 		if (game.touch_panel.pinch_point.gameObject.activeSelf) Console.WriteLine("  pinch centre at " + (Vector2)game.touch_panel.pinch_point.point.transform.localPosition);
 		foreach (window_hint_controller window in new window_hint_controller[] { game.ui.window_hint, game.ui.window_answer }) {

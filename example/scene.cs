@@ -356,13 +356,14 @@ public class scene {
 		for (float t = 0; t < seconds - 0.001f; t += frame_time) Host.run_frame(frame_time);
 	}
 
-	// A tap on the named object, sent as NGUI sends it to the collider that was hit.
-	public bool click(string name) {
+	// A tap on the named object, sent as NGUI sends it to the collider that was hit, held for hold seconds.
+	public bool click(string name, float hold = 0) {
 		GameObject o = GameObject.Find(name);
 		BoxCollider box = o == null ? null : o.GetComponent<BoxCollider>();
 		if (box == null || !box.enabled) return false;
 		Input.mousePosition = Camera.main.WorldToScreenPoint(o.transform.position);
 		o.SendMessage("OnPress", true);
+		run(hold);
 		o.SendMessage("OnClick");
 		o.SendMessage("OnPress", false);
 		run(0.5f);
@@ -414,16 +415,16 @@ public class scene {
 		run(1f);
 	}
 
-	// Presses the named list part, moves the finger, and lets go.
-	public bool drag(string name, float dy) {
+	// Presses the named object (a list part, the background), moves the finger, and lets go.
+	public bool drag(string name, float dx, float dy) {
 		GameObject o = GameObject.Find(name);
 		if (o == null) return false;
 		Vector3 start = Camera.main.WorldToScreenPoint(o.transform.position);
 		Input.mousePosition = start;
 		o.SendMessage("OnPress", true);
 		for (int i = 1; i <= 5; i++) {
-			Input.mousePosition = new Vector3(start.x, start.y + dy * i / 5, 0);
-			o.SendMessage("OnDrag", new Vector2(0, dy / 5));
+			Input.mousePosition = new Vector3(start.x + dx * i / 5, start.y + dy * i / 5, 0);
+			o.SendMessage("OnDrag", new Vector2(dx / 5, dy / 5));
 			Host.run_frame(frame_time);
 		}
 		o.SendMessage("OnClick");

@@ -93,7 +93,7 @@ public class game_tests {
 	[Fact]
 	public void the_list_follows_the_finger_a_drag_is_no_click_and_it_comes_back_to_the_top() {
 		Assert.True(game.click("button_mode_normal"));
-		Assert.True(game.drag("list_1", 100));
+		Assert.True(game.drag("list_1", 0, 100));
 		Assert.Equal(100f, game.list[0].transform.parent.localPosition.y);
 		Assert.True(game.select.activeSelf);
 		Assert.Contains("dragged", said());
@@ -331,11 +331,7 @@ public class game_tests {
 		Assert.True(game.click("button_applipromotion"));
 		Assert.Contains("interstitial shown", said());
 
-		GameObject undo = GameObject.Find("button_undo");
-		undo.SendMessage("OnPress", true);
-		game.run(1);
-		undo.SendMessage("OnClick");
-		game.run(0.5f);
+		Assert.True(game.click("button_undo", 1));
 		Assert.DoesNotContain("plays click", said());
 	}
 
