@@ -129,7 +129,7 @@ public class button_touch_panel_controller : MonoBehaviour {
 			}
 			if (Input.touchCount >= 2) {
 
-				pressed = true;
+				pressed = false;
 				pinch_start ();
 			}
 			if(ui.hitofude_data.settings.move_on_border){
@@ -152,7 +152,7 @@ public class button_touch_panel_controller : MonoBehaviour {
 				ui.button_touch_panel_pressed (adjust_position (screen_position_to_local_position(touched_position)));	
 			} else {
 			}
-			// Releasing all input leaves non-drag mode.
+			// Releasing all input, or a second finger's pinch, leaves non-drag mode.
 			non_drag_mode = pressed;
 		} else if (is_drag_started) {
 
@@ -226,7 +226,7 @@ public class button_touch_panel_controller : MonoBehaviour {
 
 				if (ui.hitofude_data.settings.is_pinch_test) {
 					pinch_point.gameObject.SetActive (true);
-					Vector2 tmp_position = adjust_position (screen_position_to_local_position(touched_position));
+					Vector2 tmp_position = adjust_position (screen_position_to_local_position(touched_position_tmp));
 					Vector3 tmp_pos = pinch_point.point.transform.localPosition;
 					pinch_point.point.transform.localPosition = new Vector3 (tmp_position.x, tmp_position.y, tmp_pos.z);
 				}
@@ -430,7 +430,7 @@ public class button_touch_panel_controller : MonoBehaviour {
 			{
 				tmp_scale = ui.hitofude_data.settings.max_touch_scale;
 			}
-			Vector2 vector_position = ((input_position - input_center) * (1-tmp_scale) / last_scale_factor);
+			Vector2 vector_position = input_position * (1 - tmp_scale / last_scale_factor) + input_center * tmp_scale / last_scale_factor;
 			
 			ui.button_touch_panel_pinched (vector_position, tmp_scale);
 		}

@@ -288,6 +288,17 @@ public class game_tests {
 		game.wheel(-1);
 		Assert.Equal(1f, game.touch_panel.touch_scale.localScale.x);
 		Assert.Equal(0f, game.touch_panel.touch_position.localPosition.y);
+
+		// Without the slide back, a pinch on the zoomed board keeps the point under the fingers in place.
+		game.settings.reposition_aftar_pinch = false;
+		game.pinch(220, 668, 420, 668);
+		game.pinch(170, 668, 470, 668);
+		game.release();
+		game.pinch(220, 568, 420, 568);
+		Assert.Equal(-50f, game.touch_panel.touch_position.localPosition.y, 1);
+		game.pinch(170, 568, 470, 568);
+		Assert.Equal(-75f, game.touch_panel.touch_position.localPosition.y, 1);
+		game.release();
 	}
 
 	[Fact]
@@ -302,6 +313,12 @@ public class game_tests {
 		game.touch(p.x, p.y);
 		Assert.Equal(1, game.data.current_point());
 		Assert.True(game.touch_panel.touch_position.localPosition.x > 10);
+		game.release();
+		p = screen_of(2);
+		game.move(p.x, p.y);
+		game.wheel(1);
+		Vector3 centre = game.touch_panel.pinch_point.point.transform.localPosition;
+		Assert.True(((Vector2)(centre - game.data.points[2].transform.localPosition)).magnitude < 1);
 	}
 
 	[Fact]
