@@ -76,10 +76,13 @@ public class ad_controller : MonoBehaviour {
 	
 	public void show_banner_google(){
 		string unit_id;
-		unit_id = Android_key_admob_banner;
+		unit_id = Application.platform == RuntimePlatform.IPhonePlayer ? iOS_key_admob_banner : Android_key_admob_banner;
 		
-		// Every call builds a new BannerView and overwrites the field, so hide_banner_google
-		// reaches only the latest one.
+		// Every call destroys the previous BannerView before building a new one, so
+		// hide_banner_google reaches the one on screen.
+		if (this.bannerView_g != null) {
+			this.bannerView_g.Destroy();
+		}
 		this.bannerView_g = new GoogleMobileAds.Api.BannerView(unit_id, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
 		
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
@@ -94,7 +97,7 @@ public class ad_controller : MonoBehaviour {
 	
 	public void load_intersititial_google(){
 		string unit_id;
-		unit_id = Android_key_admob_intersitial;
+		unit_id = Application.platform == RuntimePlatform.IPhonePlayer ? iOS_key_admob_intersitial : Android_key_admob_intersitial;
 		
 		this.interstitial_g = new GoogleMobileAds.Api.InterstitialAd(unit_id);
 		// Requests a new interstitial each time one is dismissed, so the next show_wall has a
@@ -105,6 +108,7 @@ public class ad_controller : MonoBehaviour {
 	}
 	
 	public void HandleInterstitialClosed(System.Object sender, System.EventArgs args){
+		this.interstitial_g.Destroy();
 		load_intersititial_google();
 	}
 	public void show_intersititial_google(){

@@ -389,6 +389,9 @@ public class game_tests {
 			Assert.Equal(i == 2, said().Contains("interstitial shown"));
 			Assert.True(game.click("button_next"));
 		}
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Assert.True(game.click("button_applipromotion"));
+		Assert.Contains("interstitial loaded (unit YOUR_IOS_ADMOB_INTERSTITIAL_UNIT_ID)", said());
 		Application.systemLanguage = SystemLanguage.Japanese;
 		Assert.True(game.click("button_applipromotion"));
 		Assert.Contains("AppliPromotion wall shown", said());
@@ -408,11 +411,15 @@ public class game_tests {
 		Assert.Contains("AppliPromotion wall shown", text);
 		Assert.True(scene.gui("Japanese"));
 		Assert.False(ad.is_japanese);
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		int on_screen = GoogleMobileAds.Api.BannerView.on_screen;
+		Assert.True(scene.gui("show banner"));
 		Assert.True(scene.gui("show banner"));
 		Assert.True(scene.gui("hide banner"));
+		Assert.Equal(on_screen, GoogleMobileAds.Api.BannerView.on_screen);
 		Assert.True(scene.gui("hide_icon"));
 		text = said();
-		Assert.Contains("AdMob banner shown", text);
+		Assert.Contains("AdMob banner shown at the Bottom (unit YOUR_IOS_ADMOB_BANNER_UNIT_ID)", text);
 		Assert.Contains("AdMob banner hidden", text);
 		Assert.DoesNotContain("icon hidden", text);
 		Assert.Equal("Not Japanese", GUI.buttons[0].Value);

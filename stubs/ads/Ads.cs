@@ -15,28 +15,43 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class BannerView : GoogleMobileAds.Common.IGoogleMobileAdsBannerClient {
+		// Banners shown and not yet hidden or destroyed, of all the views: what the player sees.
+		public static int on_screen;
 		AdPosition position;
+		string unit_id;
+		bool shown;
 		public BannerView(string unit_id, AdSize size, AdPosition position) { CreateBannerView(unit_id, size, position); }
-		public void CreateBannerView(string unit_id, AdSize size, AdPosition position) { this.position = position; }
+		public void CreateBannerView(string unit_id, AdSize size, AdPosition position) { this.unit_id = unit_id; this.position = position; }
 		public void LoadAd(AdRequest request) { ShowBannerView(); }
 		public void Hide() { HideBannerView(); }
-		public void ShowBannerView() { Console.WriteLine("[ad] AdMob banner shown at the " + position); }
-		public void HideBannerView() { Console.WriteLine("[ad] AdMob banner hidden"); }
+		public void Destroy() { DestroyBannerView(); }
+		public void ShowBannerView() {
+			if (!shown) on_screen++;
+			shown = true;
+			Console.WriteLine("[ad] AdMob banner shown at the " + position + " (unit " + unit_id + "), " + on_screen + " on screen");
+		}
+		public void HideBannerView() {
+			if (shown) on_screen--;
+			shown = false;
+			Console.WriteLine("[ad] AdMob banner hidden, " + on_screen + " on screen");
+		}
 		public void DestroyBannerView() { HideBannerView(); }
 	}
 
 	// Nobody closes it here: the stand-in raises AdClosed right after showing, as a player closing it would.
 	public class InterstitialAd : GoogleMobileAds.Common.IGoogleMobileAdsInterstitialClient, GoogleMobileAds.Common.IAdListener {
 		bool loaded;
+		string unit_id;
 		public event EventHandler<EventArgs> AdClosed;
 		public InterstitialAd(string unit_id) { CreateInterstitialAd(unit_id); }
-		public void CreateInterstitialAd(string unit_id) { }
+		public void CreateInterstitialAd(string unit_id) { this.unit_id = unit_id; }
 		public void LoadAd(AdRequest request) { FireAdLoaded(); }
 		public bool IsLoaded() { return loaded; }
 		public void Show() { ShowInterstitial(); }
 		public void ShowInterstitial() { FireAdOpened(); FireAdClosed(); }
-		public void DestroyInterstitial() { loaded = false; }
-		public void FireAdLoaded() { loaded = true; Console.WriteLine("[ad] AdMob interstitial loaded"); }
+		public void Destroy() { DestroyInterstitial(); }
+		public void DestroyInterstitial() { loaded = false; Console.WriteLine("[ad] AdMob interstitial destroyed"); }
+		public void FireAdLoaded() { loaded = true; Console.WriteLine("[ad] AdMob interstitial loaded (unit " + unit_id + ")"); }
 		public void FireAdFailedToLoad(string message) { loaded = false; }
 		public void FireAdOpened() { loaded = false; Console.WriteLine("[ad] AdMob interstitial shown"); }
 		public void FireAdClosing() { }
