@@ -160,7 +160,7 @@ public class save_data_controller : MonoBehaviour {
 		} else {
 			// For example, 10 stars out of 35 levels gives 1000*10/105 = 95.24, rounded to 95,
 			// divided by 10 to 9.5, printed as "09.5".
-			float got_stars_float = (UnityEngine.Mathf.RoundToInt(1000 * got_stars / (max_levels * 3.0f))) / 10.0f;
+			float got_stars_float = Mathf.RoundToInt(1000 * got_stars / (max_levels * 3.0f)) / 10.0f;
 			// Any non-zero score shows at least 0.1. A score that rounds to 100 without being full
 			// shows 99.9.
 			if (got_stars_float <= 0.1f && got_stars > 0) {
@@ -184,7 +184,7 @@ public class save_data_controller : MonoBehaviour {
 			if (PlayerPrefs.HasKey (save_key)) {
 				// A stored value above 1 means One or higher, so Zero does not count. Later dans
 				// overwrite earlier ones, giving the highest such dan below max_dan.
-				if ((int)(PlayerPrefs.GetInt (save_key)) > 1) {
+				if (PlayerPrefs.GetInt (save_key) > 1) {
 					got_dan = dan;
 				}
 			}

@@ -33,7 +33,7 @@ public class window_dan_clear_controller : MonoBehaviour {
 	/// <summary>
 	/// This hides the window after the delay, but only when it is started as a coroutine.
 	/// </summary>
-	System.Collections.IEnumerator wait_for_seconds(float time)
+	IEnumerator wait_for_seconds(float time)
 	{
 		yield return new WaitForSeconds(time);
 		wait_end();
