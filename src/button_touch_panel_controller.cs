@@ -94,7 +94,6 @@ public class button_touch_panel_controller : MonoBehaviour {
 				if (Input.GetAxis ("Mouse ScrollWheel") != 0 || is_pinch_test) {
 					// Wheel input accumulates onto the scale captured when the wheel pinch began.
 					last_scale_factor_wheel = Input.GetAxis ("Mouse ScrollWheel") + last_scale_factor_wheel;
-					Vector2 touched_position = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
 					scale_objects (last_scale_factor_wheel);
 				} else {
 					mouse_wheel_pinch_mode = false;
@@ -444,15 +443,15 @@ public class button_touch_panel_controller : MonoBehaviour {
 		
 		// Moves at constant speed from the start; the target is returned once the distance is
 		// covered, so it never overshoots.
-		Vector2 unit_vector2 = (reposition_target_position - reposition_start_position).normalized*ui.hitofude_data.settings.move_speed_pixel_in_second*seconds_from_reposition_screen_started;
+		Vector2 move = (reposition_target_position - reposition_start_position).normalized*ui.hitofude_data.settings.move_speed_pixel_in_second*seconds_from_reposition_screen_started;
 
-		if((unit_vector2).magnitude >= (reposition_target_position - reposition_start_position).magnitude){
+		if(move.magnitude >= (reposition_target_position - reposition_start_position).magnitude){
 
 			result_position = reposition_target_position;
 
 
 		}else{
-			result_position = reposition_start_position + unit_vector2;
+			result_position = reposition_start_position + move;
 		}
 		
 		
