@@ -15,9 +15,9 @@ public class background_title_depth_controller : MonoBehaviour {
 	public depth_controller button_mode_normal_label_depth; //モードラベルデプス
     public depth_controller button_mode_dan_label_depth;     //ダンモードラベルデプス
 
-    public Transform animation_position_background;      //前後でレイヤー粗度を変える背景
-    public Transform animation_position_buttons;         //前後でレイヤー頻度を変えるボタン
-    public Transform animation_position_buttons_label;   //前後でレイヤー頻度を変えるボタンのラベル
+    public Transform animation_position_background;      //前後でデプスを変える背景
+    public Transform animation_position_buttons;         //前後でデプスを変えるボタン
+    public Transform animation_position_buttons_label;   //前後でデプスを変えるボタンのラベル
 
     // Use this for initialization
 	void Start () {

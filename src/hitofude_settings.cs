@@ -81,7 +81,7 @@ public class hitofude_settings : MonoBehaviour {
 	/// Indexed by dan, like dan_range_min and dan_list. dan_to_level uses both ends as inclusive
 	/// bounds.
 	/// </summary>
-	public int[] dan_range_max;			//各段位ごとの最低レベル
+	public int[] dan_range_max;			//各段位ごとの最高レベル
 	public int[] dan_range_min;			//各段位ごとの最低レベル
 
 	/* 筆とボタンのサイズ設定 */
