@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The game's jobs through its scene and its host, with clicks and touches passed on as NGUI and Unity would.
+// The game played through its scene and its host, with clicks and touches passed on as NGUI and Unity would.
 public class game_tests {
 	scene game;
 	StringWriter output = new StringWriter();

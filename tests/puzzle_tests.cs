@@ -94,7 +94,7 @@ public class puzzle_tests {
 
 	[Fact]
 	public void the_answer_path_clears_every_shipped_level() {
-		for (int level = 0; level < 6; level++) {
+		for (int level = 0; level < settings.max_level; level++) {
 			data.load_level(level);
 			click(data.answer[1]);
 			data.restart();

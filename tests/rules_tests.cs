@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules under the jobs: save data, settings, the dan count, lines and depths.
+// The rules the game rests on: save data, settings, the dan count, lines and depths.
 public class rules_tests {
 	hitofude_settings settings;
 	save_data_controller save_data;
