@@ -48,7 +48,7 @@ public static class Program {
 		switch (w[0]) {
 		case "gui": return scene.gui(line.Substring(4).Trim());
 		case "wait":
-			for (float t = 0; t < number(w[1]) - 0.001f; t += scene.frame_time) Host.run_frame(scene.frame_time);
+			scene.run(number(w[1]));
 			return true;
 		case "look": return true;
 		}

@@ -352,7 +352,7 @@ public class scene {
 
 	/* The player's input, as Unity and NGUI pass it on */
 
-	public void run(float seconds) {
+	public static void run(float seconds) {
 		for (float t = 0; t < seconds - 0.001f; t += frame_time) Host.run_frame(frame_time);
 	}
 

@@ -16,7 +16,7 @@ public class game_tests {
 		Application.platform = RuntimePlatform.Android;
 		Console.SetOut(output);
 		game = scene.build();
-		game.run(0.5f);
+		scene.run(0.5f);
 	}
 
 	string said() {
@@ -81,7 +81,7 @@ public class game_tests {
 	public void a_locked_level_refuses_its_click_unless_testing() {
 		Assert.True(game.click("button_mode_normal"));
 		Assert.True(game.click("list_2"));
-		game.run(1);
+		scene.run(1);
 		Assert.True(game.select.activeSelf);
 		game.settings.is_test = true;
 		Assert.True(game.click("button_home_no_SE"));
@@ -185,7 +185,7 @@ public class game_tests {
 		Assert.True(game.click("button_answer"));
 		Assert.Equal("あと 24:00:00", game.ui.window_answer.remaining_time.text);
 		PlayerPrefs.SetString("answer", "0");
-		game.run(0.1f);
+		scene.run(0.1f);
 		Assert.True(game.ui.window_answer.box.enabled);
 		Assert.Equal(game.settings.white, game.ui.window_answer.yes_fore.color);
 		Assert.True(game.click("button_answer_no"));
@@ -211,7 +211,7 @@ public class game_tests {
 		Assert.True(game.click("button_home_no_SE"));
 		Assert.Equal((int)depth_controller.depth_layer.Background_1_Label_anim, GameObject.Find("label_mode_dan").GetComponent<UILabel>().depth);
 		game.ui_animation.animation_end();
-		game.run(0.1f);
+		scene.run(0.1f);
 		Assert.Equal((int)depth_controller.depth_layer.Background_1_Label, GameObject.Find("label_mode_dan").GetComponent<UILabel>().depth);
 	}
 
@@ -228,7 +228,7 @@ public class game_tests {
 		Assert.Equal("04:59", game.ui.time_count.GetComponent<UILabel>().text);
 
 		Assert.True(game.click("button_hint"));
-		game.run(60);
+		scene.run(60);
 		Assert.Equal("04:59", game.ui.time_count.GetComponent<UILabel>().text);
 		Assert.True(game.click("button_hint_no"));
 
@@ -244,7 +244,7 @@ public class game_tests {
 		Assert.Contains("plays clear", said());
 		Assert.Equal("初段", game.ui.window_dan_clear.label.text);
 		Assert.Equal(window_dan_clear_controller.animation_state.cleared, game.ui.window_dan_clear.state);
-		game.run(3);
+		scene.run(3);
 		Assert.False(game.ui.window_dan_clear.gameObject.activeSelf);
 		Assert.True(game.click("button_home"));
 		Assert.True(game.click("button_mode_dan"));
@@ -255,7 +255,7 @@ public class game_tests {
 	public void dan_time_out_closes_the_board() {
 		Assert.True(game.click("button_mode_dan"));
 		Assert.True(game.click("list_1"));
-		game.run(300);
+		scene.run(300);
 		Assert.Contains("plays time_out", said());
 		Assert.Equal("00:00", game.ui.time_count.GetComponent<UILabel>().text);
 		Assert.Equal(window_dan_clear_controller.animation_state.time_out, game.ui.window_dan_clear.state);
@@ -328,9 +328,9 @@ public class game_tests {
 		Assert.Contains("button_SE plays click", said());
 		Assert.Equal(300f, game.ui.ripple.transform.localScale.x);
 		Assert.Equal(-32f, game.ui.ripple.transform.localPosition.y);
-		game.run(0.1f);
+		scene.run(0.1f);
 		Assert.True(game.title.activeSelf);
-		game.run(0.2f);
+		scene.run(0.2f);
 		Assert.True(game.select.activeSelf);
 		Assert.True(game.click("button_home_no_SE"));
 		Assert.DoesNotContain("plays click", said());
@@ -344,7 +344,7 @@ public class game_tests {
 		said();
 		Assert.True(game.click("button_applipromotion"));
 		Assert.DoesNotContain("interstitial shown", said());
-		game.run(5);
+		scene.run(5);
 		Assert.True(game.click("button_applipromotion"));
 		Assert.Contains("interstitial shown", said());
 
@@ -448,7 +448,7 @@ public class game_tests {
 		Assert.Equal(318f / 1136, camera.rect.y, 4);
 		Assert.Equal(500f / 1136, camera.orthographicSize, 4);
 		game.ui.button_touch_panel_pinched(new Vector2(0, 0), 1.2f);
-		game.run(0.1f);
+		scene.run(0.1f);
 		Assert.Equal(600f / 1136, camera.rect.height, 4);
 	}
 

@@ -11,7 +11,7 @@ public class puzzle_tests {
 		Screen.width = 640;
 		Screen.height = 1136;
 		scene game = scene.build();
-		game.run(0.1f);
+		scene.run(0.1f);
 		data = game.data;
 		settings = game.settings;
 		data.load_level(0);
